@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CountryChooser : MonoBehaviour {
 
-    public MainMenu mainMenuController;
+    public MainMenuScreen mainMenuController;
 
     private int curFixedPosition = 0;
 

@@ -8,7 +8,7 @@ public class Game : MonoBehaviour
     public LevelManager lm;
 
 	public HudChampionshipScreen Hud;
-	public ChampionshipGameOverScreen GameOverScreen;
+	public ArcadeGameOverScreen GameOverScreen;
 	public GuiScreen PauseScreen;
     private GameObject ball;
     public Transform shadow;
@@ -39,7 +39,7 @@ public class Game : MonoBehaviour
     private GameObject black;
     public GameObject pauseMenu;
     public GameObject gameMenu;
-    public GameCompleteScreen gameOverMenu;
+    public ArcadeGameOverScreen gameOverMenu;
     public TextLabel xFactorTF;
 
     private int scoreXFactor = 1;
