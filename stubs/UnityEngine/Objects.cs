@@ -99,6 +99,11 @@ namespace UnityEngine
 			foreach (var c in components) if (c is T) list.Add(c as T);
 			return list.ToArray();
 		}
+		public T GetComponentInParent<T>() where T : class
+		{
+			for (var t = transform; t != null; t = t.parent) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
+			return null;
+		}
 		public T GetComponentInChildren<T>() where T : class
 		{
 			var all = GetComponentsInChildren<T>();
