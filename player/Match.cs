@@ -93,7 +93,8 @@ public partial class Player
 		levels.mainMenuCamera = camera;
 		ctrl.levelManager = levels;
 		var sounds = Sounds();
-		Obj("AdmobManager").AddComponent<AdmobManager>();
+		// Kept from the menu when there is one; started here, it shows no banner during the match.
+		Obj("AdmobManager").AddComponent<AdmobManager>().showSmartBunnerOnStart = false;
 		var hud = (HudChampionshipScreen)Hud<HudChampionshipScreen>(ctrl, () => game.HideTutorial());
 		var over = GameOver(ctrl, () => game);
 		var loading = LevelLoading(ctrl, null);

@@ -66,5 +66,12 @@ public class CountryChooser : MonoBehaviour {
 
     void Snap()
     {
+        // The nearest fixed position puts one of the country buttons at the centre of the view.
+        CountryBtn[] btns = GetComponentsInChildren<CountryBtn>();
+        float centre = Camera.main.transform.position.x;
+        for (int i = 0; i < btns.Length; i++)
+            if (Mathf.Abs(btns[i].transform.position.x - centre) < Mathf.Abs(btns[curFixedPosition].transform.position.x - centre))
+                curFixedPosition = i;
+        transform.position += Vector3.right * (centre - btns[curFixedPosition].transform.position.x);
     }
 }

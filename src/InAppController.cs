@@ -23,10 +23,21 @@ public class InAppController : MonoBehaviour {
     {
         GoogleIABManager.purchaseSucceededEvent += new Action<GooglePurchase>(purchaseSuccessfulEvent);
         GoogleIABManager.consumePurchaseFailedEvent += new Action<string>(transactionsFailedEvent);
+        GoogleIABManager.queryInventorySucceededEvent += new Action<GooglePurchase[]>(restoreSuccessfulEvent);
     }
 
     public void OnRestorePurcheses()
     {
+        GoogleIAB.queryInventory(new string[] { "remove_ads" });
+    }
+
+    private void restoreSuccessfulEvent(GooglePurchase[] owned)
+    {
+        foreach (GooglePurchase p in owned)
+            if (p.productId == "remove_ads")
+                OnBuySuccessful();
+
+        restoreTransactionsFinishedEvent();
     }
 
     public void BuyNoAds() 

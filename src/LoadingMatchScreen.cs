@@ -11,7 +11,7 @@ public class LoadingMatchScreen : MonoBehaviour {
     public GameObject topTeam;
     public GameObject loading;
 
-    private void Init() 
+    private void Start() 
     {
         loading.SetActive(false);
         vs.renderer.enabled = false;
@@ -19,10 +19,10 @@ public class LoadingMatchScreen : MonoBehaviour {
         bottomTeam.SetActive(false);
         topTeam.SetActive(false);
 
-        print(PlayerPrefs.GetString("userteamname"));
+        print(PlayerPrefs.GetString("PlayerTeam"));
 
-        HideElse(userTeams, PlayerPrefs.GetString("userteamname"));
-        HideElse(enemyTeams, PlayerPrefs.GetString("enemyteamname"));
+        HideElse(userTeams, PlayerPrefs.GetString("PlayerTeam"));
+        HideElse(enemyTeams, PlayerPrefs.GetString("OpponentTeam"));
 
         StartCoroutine("StartSnimation");
     }
