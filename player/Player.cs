@@ -86,8 +86,8 @@ public partial class Player
 				Engine.ApplicationPause(false);
 				break;
 			case "wait":
-				Frames((int)(Number(Arg(w, 1)) * 60));
-				return;
+				Frames((int)(Number(Arg(w, 1)) * 60) - FramesPerCommand);
+				break;
 			case "show":
 				Show();
 				return;

@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MatchTests
+{
+	// With the default seed: a straight kick scores, 20 px to the left as well, 300 px to the
+	// side goes wide; the first kick 60 px to the left hits the wall.
+	static string Kick(Run run, int dx) { return run.Do("drag " + dx + " 300", "wait 3"); }
+
+	static Run GameOverWithOneGoal(Run run)
+	{
+		Kick(run, 0); Kick(run, 300); Kick(run, 300);
+		run.Do("click OK");
+		Kick(run, 300); Kick(run, 300);
+		return run;
+	}
+
+	[Fact]
+	public void KickThatScoresAddsPoints()
+	{
+		var shown = new Run("Championship").Do("drag 0 300", "wait 1", "show");
+		Assert.Contains("[audio] Kick plays", shown);
+		Assert.Contains("[audio] Goal plays", shown);
+		Assert.Contains("Score/Text: 1", shown);
+		Assert.Contains("sprite GoalFlash: GOAL!", shown);
+	}
+
+	[Fact]
+	public void MissMarksABall()
+	{
+		var shown = new Run("Championship").Do("drag 300 300", "wait 1", "show");
+		Assert.Contains("image Balls/Ball1: ball (red)", shown);
+		Assert.Contains("image Balls/Ball2: ball\n", shown);
+		Assert.Contains("sprite MissFlash: MISSED", shown);
+		Assert.Contains("Score/Text: 0", shown);
+	}
+
+	[Fact]
+	public void BallStoppedByTheWallIsAMiss()
+	{
+		var shown = new Run("Championship").Do("drag -60 300", "wait 1", "show");
+		Assert.Contains("[animator] Defender3 plays hit", shown);
+		Assert.Contains("image Balls/Ball1: ball (red)", shown);
+	}
+
+	[Fact]
+	public void GoalsInARowRaiseTheMultiplierAndBringTheFireBall()
+	{
+		var run = new Run("Championship");
+		Kick(run, 0); Kick(run, -20);
+		var third = run.Do("drag 0 300", "wait 1", "show");
+		Assert.Contains("Score/Text: 4", third);
+		Assert.Contains("Image/Text: +2", third);
+		Assert.Contains("Multiplier: x2", third);
+		Assert.Contains("[audio] FireKick plays", run.Do("wait 2", "click OK", "drag 0 300"));
+	}
+
+	[Fact]
+	public void ThreeKicksMakeALevelAndTheTutorialHoldsTheFirstWindyKick()
+	{
+		var run = new Run("Championship");
+		Kick(run, 300); Kick(run, 300);
+		var level = run.Do("drag 300 300", "wait 3.5", "show");
+		Assert.Contains("Level2/Text: LEVEL 2", level);
+		Assert.Contains("LevelLabel: 2", level);
+		Assert.Contains("WindLeft/Text: 4", level);
+		Assert.Contains("Tutorial/OK", level);
+		Assert.DoesNotContain("Kick plays", run.Do("drag 0 300"));
+		run.Do("click OK");
+		Assert.Contains("Kick plays", run.Do("drag 0 300"));
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndResumeStartsIt()
+	{
+		var run = new Run("Championship");
+		var paused = run.Do("click Pause", "show");
+		Assert.Contains("PauseMenu/Text: PAUSED", paused);
+		Assert.Equal(0, Time.timeScale);
+		Assert.DoesNotContain("Kick plays", run.Do("drag 0 300", "wait 2"));
+		run.Do("click Resume");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("Kick plays", run.Do("drag 0 300"));
+	}
+
+	[Fact]
+	public void GameOverShowsTheMatchAndBestScoresAndPostsThem()
+	{
+		var run = new Run("Championship");
+		Kick(run, 0); Kick(run, 300); Kick(run, 300);
+		run.Do("click OK");
+		Kick(run, 300);
+		var over = run.Do("drag 300 300", "wait 1", "show");
+		Assert.Contains("Level2/Text: GAME OVER", over);
+		var screen = run.Do("wait 3");
+		Assert.Contains("screen: GameOver", screen);
+		Assert.Contains("MatchScore: 1 PTS", screen);
+		Assert.Contains("BestScore: 1 PTS", screen);
+		Assert.Contains("[leaderboard] posted 1", screen);
+		Assert.Contains("ArcadeBestScore\t1", File.ReadAllText(run.Prefs));
+		Assert.Contains("[leaderboard] 1, 0", run.Do("click Leaderboard"));
+		run.Do("click Restart");
+		Kick(run, 300); Kick(run, 300); Kick(run, 300);
+		run.Do("click OK");
+		Kick(run, 300);
+		var second = run.Do("drag 300 300", "wait 4");
+		Assert.Contains("MatchScore: 0 PTS", second);
+		Assert.Contains("BestScore: 1 PTS", second);
+	}
+
+	[Fact]
+	public void LeavingTheMatchGoesBackToTheMenu()
+	{
+		var run = GameOverWithOneGoal(new Run("Championship"));
+		Assert.Contains("screen: Prepare", run.Do("wait 3", "click NewMatch", "wait 3"));
+		run = GameOverWithOneGoal(run.Again("Championship"));
+		Assert.Contains("screen: Main", run.Do("wait 3", "click MainMenu", "wait 3"));
+		run = GameOverWithOneGoal(run.Again("Championship"));
+		var restarted = run.Do("wait 3", "click Restart", "show");
+		Assert.Contains("scene: Championship", restarted);
+		Assert.Contains("Score/Text: 0", restarted);
+	}
+
+	[Fact]
+	public void ArcadeOpensThroughTheLoadingScreenWithFiveBalls()
+	{
+		var run = new Run();
+		Assert.Contains("screen: Level loading", run.Do("click OK", "click Arcade"));
+		var arcade = run.Do("wait 3");
+		Assert.Contains("scene: Arcade", arcade);
+		Assert.Contains("Balls/Ball5: ball", arcade);
+		Assert.Contains("Score/Text: 0", arcade);
+		Assert.Contains("Level/Text: 1", arcade);
+	}
+
+	[Fact]
+	public void BallMarksCountFromOneInTheChampionshipAndFromZeroInTheArcade()
+	{
+		new Run("Championship");
+		var champ = Run.Find<HudChampionshipScreen>("HUD");
+		champ.MissBall(1);
+		champ.ScoreBall(4);
+		Assert.Equal(Color.red, champ.Ball1.color);
+		Assert.Equal(Color.green, champ.Ball4.color);
+		Assert.False(champ.Ball5.gameObject.activeSelf);
+
+		new Run("Arcade");
+		var arcade = Run.Find<HudArcadeScreen>("HUD");
+		arcade.MissBall(0);
+		arcade.ScoreBall(4);
+		Assert.Equal(Color.red, arcade.Ball1.color);
+		Assert.Equal(Color.green, arcade.Ball5.color);
+		arcade.ResetBalls();
+		arcade.SetBallsLimit(3);
+		Assert.Equal(0, arcade.Ball1.color.a);
+		Assert.Equal(0, arcade.Ball5.color.a);
+		arcade.MissBall(1);
+		Assert.Equal(Color.red, arcade.Ball2.color);
+	}
+
+	[Fact]
+	public void NotificationBannersPopAndClear()
+	{
+		var run = new Run("Championship");
+		var notes = Run.Find<GUINotifications>("Notifications");
+		notes.ShowGoal(1);
+		Assert.Equal("point", notes.points.sprite.name);
+		Assert.Equal("+1", notes.scoreTF.GetComponent<Text>().text);
+		notes.ShowHotGoal(4);
+		Assert.Equal("points", notes.points.sprite.name);
+		Assert.Equal("hot goal", notes.sprite.sprite.name);
+		Assert.True(notes.sprite.enabled);
+		run.Do("wait 2.5");
+		Assert.False(notes.sprite.enabled);
+		Assert.Equal("", notes.scoreTF.GetComponent<Text>().text);
+		notes.ShowLevel(3);
+		Assert.Equal("level 3", notes.sprite.sprite.name);
+	}
+}
