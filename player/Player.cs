@@ -108,6 +108,11 @@ public partial class Player
 	{
 		if (GUICtrl.instance != null && GUICtrl.instance.current != null && GUICtrl.instance.current.gameObject.activeInHierarchy)
 			return GUICtrl.instance.current;
+		foreach (var go in Engine.Objects)
+		{
+			var screen = go.GetComponent<GuiScreen>();
+			if (screen != null && screen.Body != null && screen.Body.activeInHierarchy) return screen;
+		}
 		return Engine.SceneName;
 	}
 

@@ -20,6 +20,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ResumeCoversTheScreenWithLoadingForAMoment()
+	{
+		var run = new Run();
+		run.Do("pause");
+		Assert.Contains("screen: Level loading", run.Do("resume"));
+		Assert.Contains("screen: Main", run.Do("wait 1"));
+	}
+
+	[Fact]
 	public void TransitionToPrefPicksTheStartScreenOnce()
 	{
 		var prefs = Path.GetTempFileName();

@@ -44,7 +44,7 @@ public class ShopTests
 		var after = run.Do("wait 1", "show");
 		Assert.Contains("[billing] purchase remove_ads not paid", after);
 		Assert.Contains("button Menu/NoAds\n", after);
-		Assert.False(File.ReadAllText(run.Prefs).Contains("no_ads"));
+		Assert.DoesNotContain("no_ads", File.ReadAllText(run.Prefs));
 	}
 
 	[Fact]
