@@ -132,7 +132,7 @@ public partial class Player
 		Input.mouseDown = true;
 		if (name != null)
 		{
-			var target = FindObject(name);
+			var target = FindObject<Transform>(name);
 			if (target == null) output.WriteLine("no object " + name);
 			else target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 		}
@@ -184,15 +184,15 @@ public partial class Player
 		}
 	}
 
-	/// <summary>An active object by name (or by the end of its path, as in Parent/Name), under the shown screen first.</summary>
-	GameObject FindObject(string name)
+	/// <summary>An active object by name (or by the end of its path, as in Parent/Name) with a T, under the shown screen first.</summary>
+	GameObject FindObject<T>(string name) where T : Component
 	{
 		GameObject found = null;
 		foreach (var go in Engine.Objects)
 		{
-			if (!go.activeInHierarchy || !Path(go).EndsWith("/" + name)) continue;
+			if (!go.activeInHierarchy || !Path(go).EndsWith("/" + name) || go.GetComponent<T>() == null) continue;
 			var screen = go.GetComponentInParent<GuiScreen>();
-			if (GUICtrl.instance != null && screen == GUICtrl.instance.current) return go;
+			if (screen == null || (object)screen == Shown()) return go;
 			if (found == null) found = go;
 		}
 		return found;
@@ -200,14 +200,8 @@ public partial class Player
 
 	T Find<T>(string name) where T : Component
 	{
-		foreach (var go in Engine.Objects)
-			if (go.activeInHierarchy && Path(go).EndsWith("/" + name) && go.GetComponent<T>() != null)
-			{
-				var screen = go.GetComponentInParent<GuiScreen>();
-				if (screen == null || GUICtrl.instance == null || screen == GUICtrl.instance.current) return go.GetComponent<T>();
-			}
-		var any = FindObject(name);
-		return any != null ? any.GetComponent<T>() : null;
+		var go = FindObject<T>(name);
+		return go != null ? go.GetComponent<T>() : null;
 	}
 
 	static string Path(GameObject go)
