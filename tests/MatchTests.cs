@@ -10,11 +10,18 @@ public class MatchTests
 	// side goes wide; the first kick 60 px to the left hits the wall.
 	static string Kick(Run run, int dx) { return run.Do("drag " + dx + " 300", "wait 3"); }
 
+	/// <summary>Three misses after a first kick (the tutorial closed on the way): the next miss ends the match.</summary>
+	static Run OneMissLeft(Run run, int first)
+	{
+		Kick(run, first); Kick(run, 300); Kick(run, 300);
+		run.Do("click OK");
+		Kick(run, 300);
+		return run;
+	}
+
 	static Run GameOverWithOneGoal(Run run)
 	{
-		Kick(run, 0); Kick(run, 300); Kick(run, 300);
-		run.Do("click OK");
-		Kick(run, 300); Kick(run, 300);
+		Kick(OneMissLeft(run, 0), 300);
 		return run;
 	}
 
@@ -89,10 +96,7 @@ public class MatchTests
 	[Fact]
 	public void GameOverShowsTheMatchAndBestScoresAndPostsThem()
 	{
-		var run = new Run("Championship");
-		Kick(run, 0); Kick(run, 300); Kick(run, 300);
-		run.Do("click OK");
-		Kick(run, 300);
+		var run = OneMissLeft(new Run("Championship"), 0);
 		var over = run.Do("drag 300 300", "wait 1", "show");
 		Assert.Contains("Level2/Text: GAME OVER", over);
 		var screen = run.Do("wait 3");
@@ -103,10 +107,7 @@ public class MatchTests
 		Assert.Contains("ArcadeBestScore\t1", File.ReadAllText(run.Prefs));
 		Assert.Contains("[leaderboard] 1, 0", run.Do("click Leaderboard"));
 		run.Do("click Restart");
-		Kick(run, 300); Kick(run, 300); Kick(run, 300);
-		run.Do("click OK");
-		Kick(run, 300);
-		var second = run.Do("drag 300 300", "wait 4");
+		var second = OneMissLeft(run, 300).Do("drag 300 300", "wait 4");
 		Assert.Contains("MatchScore: 0 PTS", second);
 		Assert.Contains("BestScore: 1 PTS", second);
 	}

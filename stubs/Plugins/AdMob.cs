@@ -23,7 +23,6 @@ public static class AdMobAndroid
 {
 	public static string banner;
 	public static bool interstitialReady;
-	public static int interstitialsShown;
 
 	public static void init(string adUnitId) { Engine.Out.WriteLine("[ads] init " + adUnitId); }
 
@@ -55,7 +54,6 @@ public static class AdMobAndroid
 	{
 		if (!interstitialReady) return;
 		interstitialReady = false;
-		interstitialsShown++;
 		Engine.Out.WriteLine("[ads] interstitial shown");
 	}
 }
