@@ -112,6 +112,9 @@ public partial class Player
 		menus.pauseMenu = Hidden(Obj("PauseMenu", menus.gameObject));
 		Label(menus.pauseMenu, "Text", "PAUSED");
 		Btn(menus.pauseMenu, "Resume", b => { game.OnPause(); game.ResumeGame(); });
+		Btn(menus.pauseMenu, "Restart", b => game.OnRestartGame());
+		Btn(menus.pauseMenu, "MainMenu", b => game.OnMainMenu());
+		Btn(menus.pauseMenu, "NewMatch", b => game.OnNewMatch());
 		menus.gameOverMenu = Hidden(Obj("GameOverMenu", menus.gameObject));
 		menus.rateListMenu = Hidden(Obj("RateListMenu", menus.gameObject));
 		menus.actionGameOverMenu = Hidden(Obj("ActionGameOverMenu", menus.gameObject));

@@ -145,7 +145,7 @@ public partial class Player
 		Input.mouseUp = true;
 	}
 
-	/// <summary>The shown screen: its name and the active texts, images, toggles, buttons and sliders under it, then those outside every screen.</summary>
+	/// <summary>The shown screen: its name and the active texts, images, toggles, buttons and sliders under it, then those outside every screen, then the labels drawn.</summary>
 	void Show()
 	{
 		output.WriteLine("scene: " + Engine.SceneName);
@@ -157,6 +157,7 @@ public partial class Player
 		}
 		foreach (var go in Engine.Objects)
 			if (go.activeInHierarchy && go.GetComponentInParent<GuiScreen>() == null) Describe(go);
+		foreach (var label in GUI.labels.Values) output.WriteLine("  label: " + label);
 	}
 
 	void Describe(GameObject go)

@@ -238,8 +238,8 @@ public partial class Player
 		Nav(prepare, prepare.PlayerTeamChoice, "Teams");
 		prepare.OpponentTeamChoice = Obj("OpponentTeamChoice", prepare.Body);
 		Nav(prepare, prepare.OpponentTeamChoice, "Opponents");
-		prepare.PlayerTeamSelection = TeamPanel(prepare.Body, "PlayerTeam", b => prepare.OnLoadScreen(teams));
-		prepare.OpponentTeamSelection = TeamPanel(prepare.Body, "OpponentTeam", b => prepare.OnLoadScreen(opponents));
+		prepare.PlayerTeamSelection = Hidden(TeamPanel(prepare.Body, "PlayerTeam", b => prepare.OnLoadScreen(teams)));
+		prepare.OpponentTeamSelection = Hidden(TeamPanel(prepare.Body, "OpponentTeam", b => prepare.OnLoadScreen(opponents)));
 		var play = Btn(prepare.Body, "Play", b => prepare.OnStartChampionship());
 		prepare.PlayButton = play.gameObject;
 		prepare.PlayButtonImage = play.image;

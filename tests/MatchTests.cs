@@ -33,6 +33,7 @@ public class MatchTests
 		Assert.Contains("[audio] Goal plays", shown);
 		Assert.Contains("Score/Text: 1", shown);
 		Assert.Contains("sprite GoalFlash: GOAL!", shown);
+		Assert.Contains("label: 61", shown);
 	}
 
 	[Fact]
@@ -91,6 +92,9 @@ public class MatchTests
 		run.Do("click Resume");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("Kick plays", run.Do("drag 0 300"));
+		run.Do("click Pause");
+		Assert.Contains("screen: Main\n", run.Do("click MainMenu", "wait 3"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -13,7 +13,9 @@ public class MenuTests
 		Assert.Contains("screen: Settings", run.Do("click Settings"));
 		Assert.Contains("screen: Main", run.Do("click back"));
 		run.Do("click OK");
-		Assert.Contains("screen: Prepare", run.Do("click Prepare"));
+		var prepare = run.Do("click Prepare");
+		Assert.Contains("screen: Prepare", prepare);
+		Assert.DoesNotContain("PlayerTeam/Text", prepare);
 		Assert.Contains("screen: Teams", run.Do("click Teams"));
 		Assert.Contains("screen: Prepare", run.Do("click back"));
 		Assert.Contains("[quit]", run.Do("key escape"));

@@ -55,7 +55,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		/// <summary>The last label drawn, by position.</summary>
+		/// <summary>The labels drawn in this frame's OnGUI, by position.</summary>
 		public static readonly Dictionary<Rect, string> labels = new Dictionary<Rect, string>();
 		public static void Label(Rect position, string text, GUIStyle style) { labels[position] = text; }
 	}

@@ -109,6 +109,7 @@ namespace UnityEngine
 				if (!co.done && co.Ready()) co.Step();
 			coroutines.RemoveAll(co => co.done);
 			Broadcast("LateUpdate");
+			GUI.labels.Clear();
 			Broadcast("OnGUI");
 			Input.Clear();
 
