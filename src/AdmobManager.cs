@@ -54,9 +54,14 @@ public class AdmobManager : MonoBehaviour
 
         AdMobAndroid.init(smartSizeBunnerAdIdAndroid);
 
-        if(showSmartBunnerOnStart) Invoke("Show",0.1f);
+        if(showSmartBunnerOnStart) Invoke("ShowOnStart",0.1f);
 
         LoadInterstital();
+    }
+
+    // Invoke calls only methods without parameters.
+    void ShowOnStart() {
+        Show();
     }
 
 

@@ -88,34 +88,43 @@ public class CountryStats : MonoBehaviour
             yield break;
         }
 
-        XmlDocument xmlDoc = new XmlDocument();
-        // A null resolver stops the parser from fetching external DTDs or entities.
-        xmlDoc.XmlResolver = null;
-        xmlDoc.LoadXml(hs_get.text);
-
-        XmlNodeList usersList = xmlDoc.GetElementsByTagName("rate");
-
-        foreach (XmlNode userInfo in usersList)
+        try
         {
-            foreach (Country c in Countries)
+            XmlDocument xmlDoc = new XmlDocument();
+            // A null resolver stops the parser from fetching external DTDs or entities.
+            xmlDoc.XmlResolver = null;
+            xmlDoc.LoadXml(hs_get.text);
+
+            XmlNodeList usersList = xmlDoc.GetElementsByTagName("rate");
+
+            foreach (XmlNode userInfo in usersList)
             {
-                // Every rate element needs a name attribute; one without it throws and leaves the
-                // rest unprocessed.
-                if (c.UefaCode == userInfo.Attributes["name"].InnerText)
+                foreach (Country c in Countries)
                 {
-                    if (!string.IsNullOrEmpty(userInfo.InnerText))
+                    // Every rate element needs a name attribute; one without it throws and leaves the
+                    // rest unprocessed.
+                    if (c.UefaCode == userInfo.Attributes["name"].InnerText)
                     {
-                        // Text that is not an integer throws here and no updated event is sent.
-                        c.Score = Int32.Parse(userInfo.InnerText);
-                    }
-                    else
-                    {
-                        // An empty rate counts as zero; countries missing from the reply keep
-                        // their old score.
-                        c.Score = 0;
+                        if (!string.IsNullOrEmpty(userInfo.InnerText))
+                        {
+                            // Text that is not an integer throws here and leaves the rest unprocessed.
+                            c.Score = Int32.Parse(userInfo.InnerText);
+                        }
+                        else
+                        {
+                            // An empty rate counts as zero; countries missing from the reply keep
+                            // their old score.
+                            c.Score = 0;
+                        }
                     }
                 }
             }
+        }
+        catch (Exception ex)
+        {
+            // A reply that cannot be read keeps the scores read so far, and the updated event still
+            // follows.
+            Debug.LogException(ex);
         }
 
         this.OnCountryStatsUpdatedEvent(new CountryStatsEventArgs(Groups));

@@ -172,6 +172,7 @@ public class Game : MonoBehaviour
 					f.emit = false;
 				}
 			}
+            Destroy(ball);
         }
         // Three goals in a row switch to the fire ball. Each levels lookup is clamped to the last
         // entry, so play past the final level repeats it.
@@ -288,7 +289,7 @@ public class Game : MonoBehaviour
             {
                 print("goalKeeperIsJumped" + (goalKeeper.transform.position.x - ball.transform.position.x));
                 goalKeeperIsJumped = true;
-                if (goalKeeper.transform.position.x - ball.transform.position.x < 0.5f)
+                if (goalKeeper.transform.position.x - ball.transform.position.x < -0.5f)
                 {
                     // For any nonzero wind the multiplier is 1. With zero wind it is 0.
                     goalKeeper.JumpRight(ball.transform.position.x * (wind != 0 ? 1 : wind));
@@ -341,10 +342,6 @@ public class Game : MonoBehaviour
         SoundsController.instance.goal.Play();
         goal.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y, goal.transform.position.z);
         goal.SetActive(true);
-        // Each goal is worth the level number times the multiplier. For example, on level 2 with a
-        // multiplier of 3 a goal gives 6 points.
-        score += (curLevel + 1) * scoreXFactor;
-        scoreText.SetText(score.ToString());
         withoutMissing++;
         if (withoutMissing > 2)
         {
@@ -363,6 +360,10 @@ public class Game : MonoBehaviour
 			Hud.AnnouncementFlash(AnnouncementType.Score);
 			
         }
+        // Each goal is worth the level number times the multiplier. For example, on level 2 with a
+        // multiplier of 3 a goal gives 6 points.
+        score += (curLevel + 1) * scoreXFactor;
+        scoreText.SetText(score.ToString());
         Hud.AddScore((curLevel + 1) * scoreXFactor);
 
         scoreInLevel++;

@@ -70,7 +70,7 @@ public class GoalkeeperAI : MonoBehaviour {
     public void JumpLeft(float x)
     {
         print(x + " " + (x - transform.position.x) * 3);
-            x = x - transform.position.x;
+            x = (x - transform.position.x) * 3f;
         StopCoroutine("WaitProcess");
         isJumped = true;
         animator.SetBool("jumpLeft", true);

@@ -120,9 +120,9 @@ public class HudArcadeScreen : GuiScreen {
 		// ScaleFrom zero makes the pop-up grow to its current scale over half a second.
 		iTween.ScaleFrom(AnnouncementDisplay, new Vector3(0f, 0f, 0f), 0.5f);
 
-		// Each flash starts its own two-second hide; two flashes one second apart hide the second
-		// after one second.
-		StartCoroutine (HideAnnouncementDisplay ());
+		// A new flash restarts the two-second hide, so an earlier flash's timer can't hide it early.
+		StopCoroutine ("HideAnnouncementDisplay");
+		StartCoroutine ("HideAnnouncementDisplay");
 
 	}
 
@@ -278,8 +278,8 @@ public class HudArcadeScreen : GuiScreen {
 	}
 
 	/// <summary>
-	/// Maps a zero-based kick to an image only when the limit is 5 (kick 0 to Ball1, kick 4 to
-	/// Ball5). Any other limit or out-of-range kick falls back to Ball2.
+	/// Maps a zero-based kick to an image when the limit is 5 (kick 0 to Ball1, kick 4 to Ball5) or
+	/// 3 (kick 0 to Ball2, kick 2 to Ball4). Any other limit or out-of-range kick falls back to Ball2.
 	/// </summary>
 	public UnityEngine.UI.Image KickToBall(int kickNo){
 
@@ -303,6 +303,19 @@ public class HudArcadeScreen : GuiScreen {
 				BallToUpdate = Ball5;
 				break;
 			default:
+				break;
+			}
+		}
+		else if(BallsLimit == 3){
+			switch (kickNo) {
+			case 0:
+				BallToUpdate = Ball2;
+				break;
+			case 1:
+				BallToUpdate = Ball3;
+				break;
+			case 2:
+				BallToUpdate = Ball4;
 				break;
 			}
 		}

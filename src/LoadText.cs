@@ -18,5 +18,6 @@ public class LoadText : MonoBehaviour {
         yield return www;
 
         tf.text = www.text;
+        www.Dispose();
 	}
 }

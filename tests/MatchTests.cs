@@ -6,8 +6,9 @@ using Xunit;
 
 public class MatchTests
 {
-	// With the default seed: a straight kick scores, 20 px to the left as well, 300 px to the
-	// side goes wide; the first kick 60 px to the left hits the wall.
+	// With the default seed: a kick 20 px to the left scores, then one 40 px to the left and one
+	// 20 px to the left again; 300 px to the side goes wide; the first kick 70 px to the left hits
+	// the wall.
 	static string Kick(Run run, int dx) { return run.Do("drag " + dx + " 300", "wait 3"); }
 
 	/// <summary>Three misses after a first kick (the tutorial closed on the way): the next miss ends the match.</summary>
@@ -21,14 +22,14 @@ public class MatchTests
 
 	static Run GameOverWithOneGoal(Run run)
 	{
-		Kick(OneMissLeft(run, 0), 300);
+		Kick(OneMissLeft(run, -20), 300);
 		return run;
 	}
 
 	[Fact]
 	public void KickThatScoresAddsPoints()
 	{
-		var shown = new Run("Championship").Do("drag 0 300", "wait 1", "show");
+		var shown = new Run("Championship").Do("drag -20 300", "wait 1", "show");
 		Assert.Contains("[audio] Kick plays", shown);
 		Assert.Contains("[audio] Goal plays", shown);
 		Assert.Contains("Score/Text: 1", shown);
@@ -49,7 +50,7 @@ public class MatchTests
 	[Fact]
 	public void BallStoppedByTheWallIsAMiss()
 	{
-		var shown = new Run("Championship").Do("drag -60 300", "wait 1", "show");
+		var shown = new Run("Championship").Do("drag -70 300", "wait 1", "show");
 		Assert.Contains("[animator] Defender3 plays hit", shown);
 		Assert.Contains("image Balls/Ball1: ball (red)", shown);
 	}
@@ -58,12 +59,16 @@ public class MatchTests
 	public void GoalsInARowRaiseTheMultiplierAndBringTheFireBall()
 	{
 		var run = new Run("Championship");
-		Kick(run, 0); Kick(run, -20);
-		var third = run.Do("drag 0 300", "wait 1", "show");
+		Kick(run, -20); Kick(run, -40);
+		var third = run.Do("drag -20 300", "wait 1", "show");
 		Assert.Contains("Score/Text: 4", third);
 		Assert.Contains("Image/Text: +2", third);
 		Assert.Contains("Multiplier: x2", third);
-		Assert.Contains("[audio] FireKick plays", run.Do("wait 2", "click OK", "drag 0 300"));
+		Assert.Contains("[audio] FireKick plays", run.Do("wait 2", "click OK", "drag -20 300", "wait 3"));
+		// Each kick replaces the ball before it.
+		Assert.Single(Engine.Objects, go => go.GetComponent<Ball>() != null);
+		Kick(run, 300); Kick(run, 300);
+		Assert.Contains("MatchScore: 4 PTS", run.Do("drag 300 300", "wait 4"));
 	}
 
 	[Fact]
@@ -100,7 +105,7 @@ public class MatchTests
 	[Fact]
 	public void GameOverShowsTheMatchAndBestScoresAndPostsThem()
 	{
-		var run = OneMissLeft(new Run("Championship"), 0);
+		var run = OneMissLeft(new Run("Championship"), -20);
 		var over = run.Do("drag 300 300", "wait 1", "show");
 		Assert.Contains("Level2/Text: GAME OVER", over);
 		var screen = run.Do("wait 3");
@@ -162,8 +167,25 @@ public class MatchTests
 		arcade.SetBallsLimit(3);
 		Assert.Equal(0, arcade.Ball1.color.a);
 		Assert.Equal(0, arcade.Ball5.color.a);
-		arcade.MissBall(1);
+		arcade.MissBall(0);
+		arcade.ScoreBall(2);
 		Assert.Equal(Color.red, arcade.Ball2.color);
+		Assert.Equal(Color.green, arcade.Ball4.color);
+	}
+
+	[Fact]
+	public void KeeperJumpsThreeTimesTheOffsetToEitherSide()
+	{
+		var run = new Run("Championship");
+		var keeper = Run.Find<GoalkeeperAI>("Goalkeeper");
+		run.Do("wait 1");
+		float from = keeper.transform.position.x;
+		keeper.JumpLeft(from - 0.5f);
+		run.Do("wait 1");
+		Assert.Equal(from - 1.5f, keeper.transform.position.x, 2);
+		keeper.JumpRight(from - 1f);
+		run.Do("wait 1");
+		Assert.Equal(from, keeper.transform.position.x, 2);
 	}
 
 	[Fact]

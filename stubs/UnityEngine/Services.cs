@@ -130,9 +130,10 @@ namespace UnityEngine
 	/// A real HTTP GET; http_proxy points the fixed server names at this machine. A coroutine that
 	/// waits on it holds the frame loop until it is done.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		readonly System.Threading.Tasks.Task<string> task;
+		readonly HttpClient client;
 		public string text = "";
 		public string error;
 		bool waited;
@@ -142,7 +143,7 @@ namespace UnityEngine
 			var proxy = Environment.GetEnvironmentVariable("http_proxy");
 			var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy) };
 			if (handler.UseProxy) handler.Proxy = new WebProxy(proxy);
-			var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(5) };
+			client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(5) };
 			task = client.GetStringAsync(url);
 		}
 
@@ -155,5 +156,7 @@ namespace UnityEngine
 			try { text = task.GetAwaiter().GetResult(); }
 			catch (Exception e) { error = e.Message; }
 		}
+
+		public void Dispose() { client.Dispose(); }
 	}
 }
