@@ -95,8 +95,7 @@ public class AdmobManager : MonoBehaviour
         bool showByTime = (Time.time - lastShowTime) > showNotOftenMin*60;
         bool showByRequest =  requestCount >= showEachRequest;
 
-        bool isViedoReady = false;
-        isViedoReady = AdMobAndroid.isInterstitalReady();
+        bool isViedoReady = AdMobAndroid.isInterstitalReady();
 
         if(showByTime && showByRequest) {
             // Unsubscribing first keeps the handler from being added twice when several calls find

@@ -84,7 +84,6 @@ public class Game : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1;
-        Transform cam = GetComponent<Transform>();
         cameraStartPos = GameObject.Find("ChampionshipCamera").camera.transform.position;
         StartGame();
 		Hud.Show ();
@@ -254,7 +253,6 @@ public class Game : MonoBehaviour
             // ±1, and 1/8 × 150 gives a side speed of 18.75.
             if (Vector3.Distance(Input.mousePosition, startMousePos) / Screen.height > 0.03f)
             {
-                float scrW = Screen.width;
                 float hor = (Input.mousePosition - startMousePos).normalized.x / 8f * kickMaxHor;
                 ball.rigidbody.velocity = levels[Mathf.Min(curLevel, levels.Length - 1)].velocity + Vector3.right * hor;
                 if (ball.tag == "Fire ball")
