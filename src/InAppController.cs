@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class InAppController : MonoBehaviour {
 
@@ -21,9 +20,9 @@ public class InAppController : MonoBehaviour {
 
     void Start () 
     {
-        GoogleIABManager.purchaseSucceededEvent += new Action<GooglePurchase>(purchaseSuccessfulEvent);
-        GoogleIABManager.consumePurchaseFailedEvent += new Action<string>(transactionsFailedEvent);
-        GoogleIABManager.queryInventorySucceededEvent += new Action<GooglePurchase[]>(restoreSuccessfulEvent);
+        GoogleIABManager.purchaseSucceededEvent += purchaseSuccessfulEvent;
+        GoogleIABManager.consumePurchaseFailedEvent += transactionsFailedEvent;
+        GoogleIABManager.queryInventorySucceededEvent += restoreSuccessfulEvent;
     }
 
     public void OnRestorePurcheses()
