@@ -22,8 +22,7 @@ internal class OpponentSelectionScreen : GuiScreen
 		this.IsLoading = false;
 		this.HideLoading();
 		this.ShowContent();
-		var lrect = transform.GetComponent<CountryStatsRenderer>().GroupsView.transform.GetChild(0).GetComponent<MaximizeRectTransform>();
-		lrect.ResetPosition();
+		transform.GetComponent<CountryStatsRenderer>().GroupsView.transform.GetChild(0).GetComponent<MaximizeRectTransform>().ResetPosition();
 		transform.GetComponent<CountryStatsRenderer>().GroupsView.GetComponent<ScrollRectSnap>().SetSnapItem(0);
 	}
 
@@ -32,7 +31,7 @@ internal class OpponentSelectionScreen : GuiScreen
 		base.Show();
 		this.Body.SetActive(true);
 		// A depth of 100 draws this screen's camera above the others; Hide drops it to -1.
-		base.camera.depth = 100f;
+		camera.depth = 100f;
 		this.IsLoading = true;
 		this.ShowLoading();
 		this.HideContent();
@@ -43,6 +42,6 @@ internal class OpponentSelectionScreen : GuiScreen
 	{
 		// Does not call base.Hide; visibility is handled only through Body and camera depth.
 		this.Body.SetActive(false);
-		base.camera.depth = -1f;
+		camera.depth = -1f;
 	}
 }

@@ -11,10 +11,8 @@ public class OptionsScreen : GuiScreen
 	{
 		base.Start ();
 		// Both volumes default to 0.5 when nothing has been saved.
-		float sv = PlayerPrefs.GetFloat("SoundVolume", 0.5f);
-		float mv = PlayerPrefs.GetFloat("MusicVolume", 0.5f);
-		soundVolume.value = sv;
-		musicVolume.value = mv;
+		soundVolume.value = PlayerPrefs.GetFloat("SoundVolume", 0.5f);
+		musicVolume.value = PlayerPrefs.GetFloat("MusicVolume", 0.5f);
 	}
 
 	public void OnRestorePurcheses(){
