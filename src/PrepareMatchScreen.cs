@@ -191,8 +191,8 @@ class PrepareMatchScreen : GuiScreen {
 		foreach (Country c in countriesStats.Countries) {
 			if(c.UefaCode == s) {
 				PlayerPrefs.SetString("PlayerTeam", s);
-				(PlayerTeamSelection.transform.Find("Image")).GetComponent<Button>().image.sprite = c.Flag;
-				Text t = (PlayerTeamSelection.transform.Find("Text")).GetComponent<Text>();
+				PlayerTeamSelection.transform.Find("Image").GetComponent<Button>().image.sprite = c.Flag;
+				Text t = PlayerTeamSelection.transform.Find("Text").GetComponent<Text>();
 				if(t != null) {
 					t.text = c.Name.ToUpper();
 				}
@@ -208,8 +208,8 @@ class PrepareMatchScreen : GuiScreen {
 		foreach (Country c in countriesStats.Countries) {
 			if(c.UefaCode == s) {
 				PlayerPrefs.SetString("OpponentTeam", s);
-				(OpponentTeamSelection.transform.Find("Image")).GetComponent<Button>().image.sprite = c.Flag;
-				Text t = (OpponentTeamSelection.transform.Find("Text")).GetComponent<Text>();
+				OpponentTeamSelection.transform.Find("Image").GetComponent<Button>().image.sprite = c.Flag;
+				Text t = OpponentTeamSelection.transform.Find("Text").GetComponent<Text>();
 				if(t != null) {
 					t.text = c.Name.ToUpper();
 				}
