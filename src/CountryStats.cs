@@ -95,20 +95,20 @@ public class CountryStats : MonoBehaviour
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(hs_get.text);
 
-            XmlNodeList usersList = xmlDoc.GetElementsByTagName("rate");
+            XmlNodeList rates = xmlDoc.GetElementsByTagName("rate");
 
-            foreach (XmlNode userInfo in usersList)
+            foreach (XmlNode rate in rates)
             {
                 foreach (Country c in Countries)
                 {
                     // Every rate element needs a name attribute; one without it throws and leaves the
                     // rest unprocessed.
-                    if (c.UefaCode == userInfo.Attributes["name"].InnerText)
+                    if (c.UefaCode == rate.Attributes["name"].InnerText)
                     {
-                        if (!string.IsNullOrEmpty(userInfo.InnerText))
+                        if (!string.IsNullOrEmpty(rate.InnerText))
                         {
                             // Text that is not an integer throws here and leaves the rest unprocessed.
-                            c.Score = Int32.Parse(userInfo.InnerText);
+                            c.Score = Int32.Parse(rate.InnerText);
                         }
                         else
                         {
