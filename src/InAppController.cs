@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 
 public class InAppController : MonoBehaviour {
 
@@ -20,9 +21,9 @@ public class InAppController : MonoBehaviour {
 
     void Start () 
     {
-        GoogleIABManager.purchaseSucceededEvent += purchaseSuccessfulEvent;
-        GoogleIABManager.consumePurchaseFailedEvent += transactionsFailedEvent;
-        GoogleIABManager.queryInventorySucceededEvent += restoreSuccessfulEvent;
+        GoogleIABManager.purchaseSucceededEvent += new Action<GooglePurchase>(purchaseSuccessfulEvent);
+        GoogleIABManager.consumePurchaseFailedEvent += new Action<string>(transactionsFailedEvent);
+        GoogleIABManager.queryInventorySucceededEvent += new Action<GooglePurchase[]>(restoreSuccessfulEvent);
     }
 
     public void OnRestorePurcheses()
